@@ -3,7 +3,6 @@ using CYNOVIA.Common.Utilities;
 using CYNOVIA.Common;
 using CYNOVIA.Common.Double;
 using System;
-using CYNOVIA.Common.Singular;
 
 namespace CYNOVIA.Common.Double
 {

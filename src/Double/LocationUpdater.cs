@@ -5,7 +5,6 @@ using CYNOVIA.Common.Utilities;
 
 using Rage;
 using System.Windows.Forms;
-using CYNOVIA.Common.Singular;
 using Keys = System.Windows.Forms.Keys;
 namespace CYNOVIA.Common.Double
 {

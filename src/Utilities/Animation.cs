@@ -83,4 +83,26 @@ namespace CYNOVIA.Common.Utilities
 		SingleAnim = 1,
 		ThreeWayBlend = 2,
 	}
+	/// <summary>
+	/// Bit flags that switch off or steer the game's inverse kinematics while an animation plays.
+	/// </summary>
+	[System.Flags]
+	public enum IkControlFlags
+	{
+		None = 0,
+		DisableLegIk = 1,
+		DisableArmIk = 2,
+		DisableHeadIk = 4,
+		DisableTorsoIk = 8,
+		DisableTorsoReactIk = 16,
+		UseLegAllowTags = 32,
+		UseLegBlockTags = 64,
+		UseArmAllowTags = 128,
+		UseArmBlockTags = 256,
+		ProcessWeaponHandGrip = 512,
+		UseFpArmLeft = 1024,
+		UseFpArmRight = 2048,
+		DisableTorsoVehicleIk = 4096,
+		LinkedFacial = 8192,
+	}
 }

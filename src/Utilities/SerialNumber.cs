@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-using static CYNOVIA.Common.RandomNumberGenerator1;
+using static CYNOVIA.Common.Utilities.RandomNumberGenerator1;
 
 namespace CYNOVIA.Common.Utilities
 {
