@@ -112,6 +112,7 @@ namespace CYNOVIA.Common.Double
             HudHelpers.DisplaySubtitle(dialog.Lines[dialogRegistrierung.CurrentLine]);
             if (dialogRegistrierung.AssignedPed && dialogRegistrierung.AssignedPed.IsAlive)
             {
+                TalkNFace.Start(dialogRegistrierung.AssignedPed);
             }
 
             dialogRegistrierung.CurrentLine++;
@@ -155,8 +156,7 @@ namespace CYNOVIA.Common.Double
 
 
         /// <summary>
-        /// Removes the dialogue and only the first registration with that ID. Any further
-        /// registrations stay in place.
+        /// Removes the dialogue and every registration with that ID.
         /// </summary>
         public void Remove(string dialogueId)
         {
@@ -168,13 +168,7 @@ namespace CYNOVIA.Common.Double
 
             singleDialogues.Remove(dialogue);
 
-            DialogueRegistration registration = dialogueRegistrations.FirstOrDefault(item2 => item2.ID == dialogueId);
-            if (registration == null)
-            {
-                return;
-            }
-
-            dialogueRegistrations.Remove(registration);
+            dialogueRegistrations.RemoveAll(item2 => item2.ID == dialogueId);
         }
 
 
