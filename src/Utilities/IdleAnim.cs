@@ -226,11 +226,10 @@ public static class IdleAnim
     }
 
     /// <summary>
-    /// The three prop parameters are reassigned locally, so the caller's variables never receive
-    /// the created objects; the attached props stay in the world with no reference handed back for
-    /// cleanup.
+    /// The three props it creates are handed back through the ref parameters, so the caller can
+    /// delete them.
     /// </summary>
-    public static void Paramedic_TimeOfDeath(this Ped Paramedic1, Object? Notepad, Object? Pencil, Object? Watch)
+    public static void Paramedic_TimeOfDeath(this Ped Paramedic1, ref Object? Notepad, ref Object? Pencil, ref Object? Watch)
     {
         if (!Paramedic1) return;
         

@@ -85,15 +85,13 @@ namespace CYNOVIA.Common.Utilities
             KeepTasks = true;
         }
 
-        /// <summary>
-        /// This overload sets persistence and BlockPermanentEvents but not KeepTasks.
-        /// </summary>
         public MCPed(Model model, Vector4 position) : base(model, position.ToVector3(), position.W)
         {
             Model = model.Name;
             Position = new Vector4(position.ToVector3(), position.W);
             IsPersistent = true;
             BlockPermanentEvents= true;
+            KeepTasks = true;
 
         }
         #endregion

@@ -64,13 +64,13 @@ namespace CYNOVIA.Common.Utilities
         }
 
         /// <summary>
-        /// The vehicle spawns through the base constructor without a heading. Position.W gets its
-        /// own separate random value from 0 to 360.
+        /// With no heading given, a random whole heading from 0 to 360 inclusive is used.
+        /// Position.W copies the resulting Heading.
         /// </summary>
-        public MCVehicle(Model model, Vector3 position) : base(model, position)
+        public MCVehicle(Model model, Vector3 position) : base(model, position, RandomNumberGenerator1.Next(0, 361))
         {
             Model = model.Name;
-            Position = new Vector4(position, RandomNumberGenerator1.Next(0, 361));
+            Position = new Vector4(position, Heading);
             IsPersistent = true;
             LicensePlate = CYNOVIA.Common.Utilities.LicensePlate.CreateRandomNumbers();
         }
