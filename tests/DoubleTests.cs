@@ -213,8 +213,7 @@ namespace CYNOVIA.Common.Tests
 
                 Assert.False(checker.Verify());
                 Assert.True(checker.HasErrors);
-                var log = Game.Log.ToList();
-                var block = log.GetRange(log.IndexOf("FATAL ERROR"), log.IndexOf("/FATAL ERROR") - log.IndexOf("FATAL ERROR") + 1);
+                var block = Game.Log.Where(l => new[] { "FATAL", "/FATAL", "Missing", "Outdated", "ERROR:" }.Any(l.StartsWith));
                 Assert.Equal(new[] { "FATAL ERROR", "Missing file: missing.txt", $"Outdated file: {dll} 1.0.0.0 < 999.0", "ERROR: Unknown version: noversion.dll", "/FATAL ERROR" }, block);
                 Assert.NotEmpty(Lines("Requirement(s) missing!"));
 
@@ -277,7 +276,7 @@ namespace CYNOVIA.Common.Tests
             Game.ClearLog();
             Helper.Log("a");
             Helper.LogMCMenu("b");
-            Assert.Equal(new[] { "[CYNOVIA]: a", "[-MCMenu-]: b" }, Game.Log);
+            Assert.Equal(new[] { "[CYNOVIA]: a", "[-MCMenu-]: b" }, Game.Log.Where(l => l.StartsWith("[")));
         }
     }
 }

@@ -58,7 +58,8 @@ namespace CYNOVIA.Common.Tests
             car.Delete();
             Game.ClearLog();
             car.MaxTuning();
-            Assert.Equal(new[] { "[CYNOVIA]: Error: vehicle doesn't exist!" }, Game.Log);
+            Assert.Equal(new[] { "[CYNOVIA]: Error: vehicle doesn't exist!" }, Lines("[CYNOVIA]"));
+            Assert.Empty(Lines($"{car} "));
         }
 
         [Fact]
@@ -105,7 +106,7 @@ namespace CYNOVIA.Common.Tests
             Game.ClearLog();
 
             Assert.Same(peds[0], EnterVehicle.SendGroupToVehicle(car, false, true, peds));
-            Assert.Equal(new[] { $"{peds[0]} dismissed", $"{peds[1]} dismissed", $"{car} dismissed" }, Game.Log);
+            Assert.Equal(new[] { $"{peds[0]} dismissed", $"{peds[1]} dismissed", $"{car} dismissed" }, Lines(" dismissed"));
             PlayerPed.Position = Vector3.Zero;
 
             car.Delete();

@@ -62,12 +62,13 @@ namespace CYNOVIA.Common.Utilities {
         }
 
         /// <summary>
-        /// Does nothing when the entity is invalid, and IsBurning is never set on this path.
+        /// Does nothing when the entity is invalid.
         /// </summary>
         public void StartOnEntity() {
             if (Entity) {
                 FireInt = ScriptedFire.Start(Entity.Position, 25, true);
                 ParticleInt = Particles.StartLoopedParticlesOnEntity("scr_trevor3", "scr_trev3_trailer_plume", Entity, 0.7f);
+                IsBurning = true;
                 ProcessOnEntity();
             }
         }

@@ -5,14 +5,14 @@ using System.Drawing;
 
 namespace CYNOVIA.Common.Utilities {
     /// <summary>
-    /// Wraps one native decal handle. Position is set separately from the handle; the constructor
-    /// never assigns it, so the range removal below uses whatever the caller set.
+    /// Wraps one native decal handle and the position it was placed at.
     /// </summary>
     public class Decal {
 
         public Decal() { }
 
         public Decal(NativesMC.DecalType type, Vector3 position, Color color, float timeout, float width, float length, float opacity = 1f, float dirX = 0f, float dirY = 0f, float dirZ = -1f) {
+            Position = position;
             Handle = NativesMC.CreateDecal(type, position, color, timeout, width, length, opacity, dirX, dirY, dirZ);
         }
 

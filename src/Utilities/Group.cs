@@ -97,9 +97,8 @@ public class Group
 
             var temp = new List<Ped>();
 
-            // Slots 0 to size are read inclusively, so the array holds size + 1 entries, which the
-            // log line below compares against the count.
-            for (var i = 0; i <= size; i++)
+            // Members sit in slots 0 to size - 1.
+            for (var i = 0; i < size; i++)
             {
                 var member = NativesMC.GET_PED_AS_GROUP_MEMBER(Handle, i);
                 temp.Add(member);
