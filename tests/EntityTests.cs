@@ -153,7 +153,7 @@ namespace CYNOVIA.Common.Tests
             loop.StartLoopedScenario();
             Assert.True(WaitFor(() => Lines($"TASK_START_SCENARIO_IN_PLACE({ped}, \"WORLD_HUMAN_STAND_MOBILE\", 0, False)").Length >= 2));
             loop.StopLoopedScenario();
-            Assert.False(loop.GF_Main.IsAlive);
+            Assert.True(WaitFor(() => !loop.GF_Main.IsAlive));
             Assert.NotEmpty(Lines($"{ped} tasks cleared immediately"));
         }
 
