@@ -64,7 +64,7 @@ namespace Rage
 
         public Model Model { get; }
         public virtual Vector3 Position { get; set; }
-        public float Heading { get; set; }
+        public float Heading { get; internal set; }
         public bool IsPersistent { get; set; }
 
         public virtual void Delete()
@@ -164,7 +164,6 @@ namespace Rage
 
         protected Vehicle() { }
         public Vehicle(Model model, Vector3 position, float heading) : base(model, position, heading) { }
-        public Vehicle(Model model, Vector3 position) : this(model, position, 0f) { }
 
         public float Speed { get; internal set; }
         public Color PrimaryColor { get; set; }
