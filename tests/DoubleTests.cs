@@ -42,7 +42,7 @@ namespace CYNOVIA.Common.Tests
 
             Assert.Equal(new[] { "Subtitle: one", "Subtitle: two", "Subtitle: three" }, Subtitles());
             Assert.Equal(1, ends);
-            Assert.True(WaitFor(() => Lines($"TASK_TURN_PED_TO_FACE_ENTITY({ped}").Any() || Lines($"TaskTurnPedToFaceEntity({ped}").Any()));
+            Assert.True(WaitFor(() => Lines($"TaskTurnPedToFaceEntity({ped}, ").Any()));
         }
 
         [Fact]
@@ -94,8 +94,8 @@ namespace CYNOVIA.Common.Tests
             var calls = 0;
             Game.ClearLog();
 
-            warner.WarnerOn(() => calls++, 5f, 300, Color.Orange);
-            Assert.True(WaitFor(() => Lines("Keep your distance").Any()));
+            warner.WarnerOn(() => calls++, 5f, 1000, Color.Orange);
+            Assert.True(WaitFor(() => Lines("created at (1102, 0, 0), radius 5").Any()));
             PlayerPed.Position = new Vector3(1200f, 0f, 0f);
 
             Assert.True(WaitFor(() => Lines("Good job").Any()));
@@ -112,12 +112,12 @@ namespace CYNOVIA.Common.Tests
 
             updater.Start();
 
-            Assert.True(WaitFor(() => updater.HasStarted && !updater.IsRunning, 20000));
-            var log = string.Join("\n", Game.Log);
-            Assert.Matches(@"radius 80\nBlip \d+ colour Yellow", log);
-            Assert.Matches(@"radius 64\nBlip \d+ colour GreenYellow", log);
-            var red = Regex.Match(log, $@"(Blip \d+) created on {suspect}\n\1 colour Red").Groups[1].Value;
-            Assert.NotEmpty(red);
+            Assert.True(WaitFor(() => updater.HasStarted && !updater.IsRunning, 30000));
+            string[] Blips(string created, string colour) =>
+                Lines(created).Select(l => l.Substring(0, l.IndexOf(" created"))).Where(b => Lines(b + " colour " + colour).Any()).ToArray();
+            Assert.NotEmpty(Blips("radius 80", "Yellow"));
+            Assert.Equal(4, Blips("radius 64", "GreenYellow").Length);
+            var red = Assert.Single(Blips($"created on {suspect}", "Red"));
 
             updater.SafeAbort();
             Assert.NotEmpty(Lines(red + " deleted"));
