@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CYNOVIA.Common.Utilities;
-using LSPD_First_Response;
 using LSPD_First_Response.Mod.API;
 using LSPD_First_Response.Mod.Callouts;
 using Rage;
