@@ -1,5 +1,5 @@
 // Stand-in for RagePluginHook's entities, models, blips and tasks (namespace Rage): plain objects
-// kept in World's list, whose state is stored and read back; see README.md.
+// with a handle, whose state is stored and read back; see README.md.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -50,11 +50,7 @@ namespace Rage
 
         internal Entity(Model model, Vector3 position, float heading)
         {
-            lock (World.Entities)
-            {
-                Handle = ++lastHandle;
-                World.Entities.Add(this);
-            }
+            lock (typeof(Entity)) Handle = ++lastHandle;
             Model = model;
             Position = position;
             Heading = heading;
@@ -70,7 +66,6 @@ namespace Rage
         public virtual void Delete()
         {
             IsInWorld = false;
-            lock (World.Entities) World.Entities.Remove(this);
             Game.Write($"{this} deleted");
         }
 
@@ -165,13 +160,13 @@ namespace Rage
         protected Vehicle() { }
         public Vehicle(Model model, Vector3 position, float heading) : base(model, position, heading) { }
 
-        public float Speed { get; internal set; }
+        public float Speed { get; }
         public Color PrimaryColor { get; set; }
         public Color SecondaryColor { get; set; }
         public Color RimColor { get; set; }
         public string LicensePlate { get; set; } = "";
         public LicensePlateStyle LicensePlateStyle { get; set; }
-        public bool IsStolen { get; internal set; }
+        public bool IsStolen { get; }
         public bool IsSirenOn { get; set; }
         public Ped[] Occupants => Seats.Values.Where(p => p).ToArray();
         public Ped Driver => Seats.TryGetValue(-1, out var driver) && driver ? driver : null;
@@ -198,13 +193,11 @@ namespace Rage
         private Color color;
         private float alpha = 1f;
         internal uint Handle { get; }
-        internal float Radius { get; }
 
         public Blip(Vector3 position, float radius)
         {
             lock (blips) { Handle = ++lastHandle; blips[Handle] = this; }
             this.position = position;
-            Radius = radius;
             Game.Write($"{this} created at {position}, radius {radius}");
         }
 
@@ -223,13 +216,8 @@ namespace Rage
         public bool IsRouteEnabled { get; set; }
         public BlipSprite Sprite { get; set; }
         public float Angle { get; set; }
-        internal bool IsFlashing { get; private set; }
 
-        public void Flash(int interval, int duration)
-        {
-            IsFlashing = true;
-            Game.Write($"{this} flashes every {interval} ms for {duration} ms");
-        }
+        public void Flash(int interval, int duration) => Game.Write($"{this} flashes every {interval} ms for {duration} ms");
 
         public void Delete()
         {

@@ -53,8 +53,6 @@ namespace Rage
 
     public static class World
     {
-        internal static readonly List<Entity> Entities = new List<Entity>();
-
         public static string GetStreetName(Vector3 position) => $"Road {(int)Math.Floor(position.X / 100)}-{(int)Math.Floor(position.Y / 100)}";
 
         /// <summary>The ground is flat at height 0.</summary>
