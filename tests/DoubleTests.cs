@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -80,9 +81,17 @@ namespace CYNOVIA.Common.Tests
             warner.WarnerOn(() => calls++, 5f, 300, Color.Orange);
 
             Assert.True(WaitFor(() => calls == 1 && !warner.warnerIsOn));
-            Assert.NotEmpty(Lines("Keep your distance"));
+            Thread.Sleep(300);
+            Assert.Single(Lines("Keep your distance"));
+            Assert.Single(Lines("created at (1002, 0, 0), radius 5"));
             Assert.NotEmpty(Lines("flashes every 500 ms for 300 ms"));
             Assert.NotEmpty(Lines("You were too close"));
+
+            // Switched on again, it waits the full time before its callback.
+            var clock = Stopwatch.StartNew();
+            warner.WarnerOn(() => calls++, 5f, 1000, Color.Orange);
+            Assert.True(WaitFor(() => calls == 2));
+            Assert.InRange(clock.ElapsedMilliseconds, 900, 5000);
         }
 
         [Fact]
@@ -158,13 +167,15 @@ namespace CYNOVIA.Common.Tests
         public void RandomInfos_HandsOutEveryHintOnce_AndNoneWhileTheSuspectIsGone()
         {
             var suspect = new Ped("a_m_y_business_01", Vector3.Zero, 0f);
-            var car = new Vehicle("sultan", Vector3.Zero, 0f) { LicensePlate = "12ABC345", PrimaryColor = Color.Red };
+            var car = new Vehicle("sultan", Vector3.Zero, 0f) { LicensePlate = "12ABC345", PrimaryColor = Color.Red, Speed = 20f, IsStolen = true };
             suspect.WarpIntoVehicle(car, -1);
             var infos = new RandomInfos(suspect, car);
             var hints = infos.Infos.ToList();
             var due = typeof(RandomInfos).GetField("nextMessageTime", BindingFlags.Instance | BindingFlags.NonPublic);
-            Assert.Equal(7, hints.Count);
+            Assert.Equal(8, hints.Count);
             Assert.Contains("The suspect's vehicle license plate is ~y~12ABC345.", hints);
+            Assert.Contains("The suspect's vehicle is driving at ~o~72 km/h.", hints);
+            Assert.Contains("The suspect's vehicle is ~r~stolen.", hints);
             Game.ClearLog();
 
             infos.Process();

@@ -120,9 +120,11 @@ namespace CYNOVIA.Common.Tests
         {
             var medic = NewPed("s_m_m_paramedic_01");
             var ped = NewPed();
+            var woman = NewPed("a_f_m_bevhills_01");
             Game.ClearLog();
 
             ped.Guard_Idle();
+            woman.Smoke();
             ped.SmokeScenario();
             ped.Clipboard();
             ped.PlaySearchAnimation();
@@ -131,6 +133,7 @@ namespace CYNOVIA.Common.Tests
             medic.Paramedic_TimeOfDeath(ref notepad, ref pencil, ref watch);
 
             Assert.NotEmpty(Lines($"{ped} plays animation amb@world_human_stand_guard@male@base/base (Loop)"));
+            Assert.NotEmpty(Lines($"{woman} plays animation amb@world_human_smoking@female@idle_a/idle_b for -1 ms (Loop)"));
             Assert.NotEmpty(Lines($"TaskStartScenarioInPlace({ped}, \"WORLD_HUMAN_SMOKING\", 0, True)"));
             Assert.NotEmpty(Lines($"TASK_START_SCENARIO_IN_PLACE({ped}, \"WORLD_HUMAN_CLIPBOARD\", 0, True)"));
             Assert.True(WaitFor(() => Lines($"{ped} plays animation amb@medic@standing@tendtodead@exit/exit").Any()));
@@ -152,6 +155,12 @@ namespace CYNOVIA.Common.Tests
             loop.StopLoopedScenario();
             Assert.True(WaitFor(() => !loop.GF_Main.IsAlive));
             Assert.NotEmpty(Lines($"{ped} tasks cleared immediately"));
+
+            Game.ClearLog();
+            loop.StartLoopedScenario();
+            Assert.NotEmpty(Lines($"TASK_START_SCENARIO_IN_PLACE({ped}, \"WORLD_HUMAN_STAND_MOBILE\", 0, False)"));
+            Assert.True(loop.GF_Main.IsAlive);
+            loop.StopLoopedScenario();
         }
 
         [Fact]

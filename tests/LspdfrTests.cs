@@ -70,7 +70,7 @@ namespace CYNOVIA.Common.Tests
         public void Personas_AreReadAndChanged()
         {
             var man = NewPed();
-            var woman = NewPed("a_f_y_business_01");
+            var woman = NewPed("a_f_m_bevhills_01");
             var dog = NewPed("a_c_shepherd");
             var persona = Functions.GetPersonaForPed(man);
             persona.Birthday = new DateTime(DateTime.Today.Year - 34, 3, 7);

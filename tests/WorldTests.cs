@@ -131,6 +131,8 @@ namespace CYNOVIA.Common.Tests
             Assert.False(NativeFunction.Natives.DOES_PARTICLE_FX_LOOPED_EXIST<bool>(fire.ParticleInt));
             Assert.False(fire.Blip.Exists());
 
+            Particles.Initialize();
+            Assert.True(WaitFor(() => NativeFunction.Natives.HAS_NAMED_PTFX_ASSET_LOADED<bool>("scr_trevor3")));
             var burning = new CombinedFire(new Vehicle("sultan", Vector3.Zero, 0f));
             Assert.True(burning.IsBurning);
             Assert.True(NativeFunction.Natives.DOES_PARTICLE_FX_LOOPED_EXIST<bool>(burning.ParticleInt));

@@ -80,6 +80,8 @@ namespace CYNOVIA.Common.Double
                             areaBlip = null;
                             MethodToTrigger?.Invoke();
                             WarnerOff();
+                            // Ends the loop on this frame, so no second warning or timer starts.
+                            warnerIsOn = false;
                         }
                         else
                         {

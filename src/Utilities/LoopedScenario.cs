@@ -58,6 +58,7 @@ namespace CYNOVIA.Common.Utilities
                 return;
 
             GF_Main.SafeAbort();
+            IsStarted = false;
             if (Ped)
                 Ped.Tasks.ClearImmediately();
         }

@@ -12,7 +12,7 @@ namespace CYNOVIA.Common.Utilities
     {
         public static void Initialize()
         {
-            List<string> particlesToLoad = new List<string>() { @"scr_paletoscore", @"scr_sell" };
+            List<string> particlesToLoad = new List<string>() { @"scr_paletoscore", @"scr_sell", @"scr_trevor3" };
 
             foreach (string particle in particlesToLoad)
             {

@@ -112,7 +112,7 @@ namespace LSPD_First_Response.Mod.API
             lock (gate)
             {
                 if (personas.TryGetValue(ped, out var persona)) return persona;
-                var gender = ped.IsMale ? Gender.Male : ped.Model.Name != null && ped.Model.Name.Contains("_f_") ? Gender.Female : Gender.Random;
+                var gender = ped.IsMale ? Gender.Male : ped.Sex == "f" ? Gender.Female : Gender.Random;
                 var handle = (int)ped.Handle;
                 return personas[ped] = new Persona(gender, gender == Gender.Female ? "Jane" : "John", "Doe" + handle,
                     new DateTime(DateTime.Today.Year - 20 - handle % 40, 1 + handle % 12, 1 + handle % 28));

@@ -99,7 +99,9 @@ namespace Rage
         public bool IsCuffed { get; set; }
         public bool IsDead => isDead;
         public bool IsAlive => this && !isDead;
-        public bool IsMale => Model.Name != null && Model.Name.Contains("_m_");
+        public bool IsMale => Sex == "m";
+        // The sex is the second part of the model name: a_m_…, a_f_…, s_f_y_…, mp_m_…
+        internal string Sex => Model.Name?.Split('_').ElementAtOrDefault(1)?.ToLowerInvariant();
         public bool BlockPermanentEvents { get; set; }
         public bool KeepTasks { get; set; }
         public Vector3 FrontPosition => GetOffsetPosition(new Vector3(0f, 1f, 0f));
@@ -160,13 +162,13 @@ namespace Rage
         protected Vehicle() { }
         public Vehicle(Model model, Vector3 position, float heading) : base(model, position, heading) { }
 
-        public float Speed { get; }
+        public float Speed { get; set; }
         public Color PrimaryColor { get; set; }
         public Color SecondaryColor { get; set; }
         public Color RimColor { get; set; }
         public string LicensePlate { get; set; } = "";
         public LicensePlateStyle LicensePlateStyle { get; set; }
-        public bool IsStolen { get; }
+        public bool IsStolen { get; set; }
         public bool IsSirenOn { get; set; }
         public Ped[] Occupants => Seats.Values.Where(p => p).ToArray();
         public Ped Driver => Seats.TryGetValue(-1, out var driver) && driver ? driver : null;
