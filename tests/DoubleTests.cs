@@ -130,6 +130,15 @@ namespace CYNOVIA.Common.Tests
 
             updater.SafeAbort();
             Assert.NotEmpty(Lines(red + " deleted"));
+
+            // Without the narrowing phase the search area keeps updating.
+            var plain = new LocationUpdater(suspect, 0, 1, enableEasyLocationUpdater: false) { UpdateInternalMax = 20 };
+            Game.ClearLog();
+            plain.Start();
+            Thread.Sleep(500);
+            plain.SafeAbort();
+            Assert.True(Lines("radius 80").Length > 5);
+            Assert.Empty(Lines("GreenYellow"));
         }
 
         [Fact]
@@ -183,6 +192,7 @@ namespace CYNOVIA.Common.Tests
             Assert.Single(Lines("Notification: Dispatch | Info"));
 
             suspect.Delete();
+            Assert.Empty(new RandomInfos(suspect, car).Infos);
             due.SetValue(infos, DateTime.MinValue);
             infos.Process();
             Assert.Single(Lines("Notification: Dispatch | Info"));

@@ -99,7 +99,10 @@ namespace CYNOVIA.Common.Double
                         Helper.Log($"New location blip in {wait / 1000}s");
                         GameFiber.Wait(wait);
 
-                        a++;
+                        // Without the narrowing phase the count stays at 0, so the area keeps
+                        // updating as in the first passes.
+                        if (EnableEasyLocationUpdater)
+                            a++;
                         // After the fourth wait, for example four waits of 30 to 40 s, the
                         // narrowing phase starts.
                         if (a == upperA)
@@ -148,7 +151,8 @@ namespace CYNOVIA.Common.Double
                         B_SearchArea.IsRouteEnabled = true; //force the blip that was bugged;
                     }
                     
-                    Notifications.Short("The ~g~location~s~ was updated!");
+                    if (EnableUpdateMessages)
+                        Notifications.Short("The ~g~location~s~ was updated!");
                     
                     int wait = RandomNumberGenerator1.Next(UpdateInternalMin, UpdateInternalMax);
                     

@@ -25,10 +25,10 @@ namespace CYNOVIA.Common.Double
         /// </summary>
         public RandomInfos(Ped suspect, Vehicle vehicle)
         {
-            // A ped or vehicle that does not exist is never stored, so the texts below read
-            // members of null properties.
+            // A ped or vehicle that does not exist is never stored, and then no hints are built.
             if (suspect.Exists()) Suspect = suspect;
             if (vehicle.Exists()) Vehicle = vehicle;
+            if (!Suspect || !Vehicle) return;
             Infos.AddRange(new string[]
             {
                 $"The suspect is believed to be ~r~{Suspect.GetFullName()}.",

@@ -48,10 +48,8 @@ namespace CYNOVIA.Common.Double
                     return false;
                 }
 
-                var fileVersion = versionInfo.FileVersion;
-                // The Version constructor throws on strings such as "1.2 beta" that are not 2 to 4
-                // numeric parts.
-                CurrentVersion = new Version(fileVersion);
+                // The numeric parts are read, since the version text may hold more, such as "1.2 beta".
+                CurrentVersion = new Version(versionInfo.FileMajorPart, versionInfo.FileMinorPart, versionInfo.FileBuildPart, versionInfo.FilePrivatePart);
 
                 if (IsOutdated)
                     ErrorLog.Add($"Outdated file: {FileName} {CurrentVersion} < {MinimumVersion}");
