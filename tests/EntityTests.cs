@@ -92,6 +92,15 @@ namespace CYNOVIA.Common.Tests
             Assert.Same(peds[0], car.Driver);
             Assert.Equal(new[] { -1, 0, 1 }, peds.Select(p => car.Seats.First(s => s.Value == p).Key));
             Assert.NotEmpty(Lines($"{peds[0]} cruises with {car}"));
+
+            // Nobody ends up in the driver seat: no one drives off, and the rest still happens.
+            var empty = NewVehicle();
+            empty.IsSirenOn = true;
+            var gone = NewPed();
+            gone.Delete();
+            Assert.Null(EnterVehicle.SendGroupToVehicle(empty, true, true, gone, NewPed()));
+            Assert.False(empty.IsSirenOn);
+            Assert.NotEmpty(Lines($"{empty} dismissed"));
         }
 
         [Fact]
@@ -112,7 +121,7 @@ namespace CYNOVIA.Common.Tests
 
             var other = NewVehicle();
             peds[1].EnterVehicle(other, 0);
-            Assert.True(peds[1].IsInVehicle(other, false));
+            Assert.True(WaitFor(() => peds[1].IsInVehicle(other, false)));
         }
 
         [Fact]

@@ -73,16 +73,16 @@ namespace CYNOVIA.Common.Tests
             var woman = NewPed("a_f_m_bevhills_01");
             var dog = NewPed("a_c_shepherd");
             var persona = Functions.GetPersonaForPed(man);
-            persona.Birthday = new DateTime(DateTime.Today.Year - 34, 3, 7);
+            persona.Birthday = new DateTime(DateTime.Today.Year - 34, 1, 1);
 
             man.SetWanted();
             Assert.True(Functions.GetPersonaForPed(man).Wanted);
             Assert.Equal(persona.FullName, man.GetFullName());
             Assert.Equal(persona.FullName, man.GetFirstName() + " " + man.GetLastName());
             Assert.Equal(("male", "female", "binary"), (man.GetGender2(), woman.GetGender2(), dog.GetGender2()));
-            Assert.Equal($"3/7/{DateTime.Today.Year - 34}", man.GetBirthday());
+            Assert.Equal($"1/1/{DateTime.Today.Year - 34}", man.GetBirthday());
             Assert.Equal((34, 30), (man.GetAge(), man.GetRoundAge()));
-            persona.Birthday = new DateTime(DateTime.Today.Year - 35, 3, 7);
+            persona.Birthday = new DateTime(DateTime.Today.Year - 35, 1, 1);
             Assert.Equal(40, man.GetRoundAge());
             Assert.Equal("a_m_y_business_01", man.GetModel());
 

@@ -75,6 +75,8 @@ namespace CYNOVIA.Common.Tests
             SafehouseInTheHills.UnloadGeneralMansionIPLs();
             Assert.All(SafehouseInTheHills.GeneralMansionIPLs_Load, ipl => Assert.False(Active(ipl)));
 
+            SafehouseInTheHills.LoadMansion2();
+            Assert.True(Active("apa_ch2_04_mansion_shared"));
             SafehouseInTheHills.TeleportToMansion2();
             Assert.Equal(SafehouseInTheHills.V_Mansion2, PlayerPed.Position);
             SafehouseInTheHills.TeleportToMansion(Interiors.Motel);
@@ -154,7 +156,7 @@ namespace CYNOVIA.Common.Tests
             Assert.Empty(Lines("STOP_PARTICLE_FX_LOOPED"));
 
             car.Delete();
-            Assert.Equal(1, Particles.StartParticleLooped_OnEntityBone("scr_sell", "smoke", car, NativesMC.VehicleBoneId.engine, 1f));
+            Assert.Equal(0, Particles.StartParticleLooped_OnEntityBone("scr_sell", "smoke", car, NativesMC.VehicleBoneId.engine, 1f));
             Assert.NotEmpty(Lines("Error in StartParticleLooped_OnEntityBone: Ped is invalid"));
         }
 

@@ -117,7 +117,7 @@ namespace CYNOVIA.Common.Utilities {
                 // Driver may be null if nobody ended up in the driver seat.
                 var driver = vehicle.Driver;
 
-                if (driveAway) {
+                if (driveAway && driver) {
                     driver.Tasks.CruiseWithVehicle(vehicle, 15f, (VehicleDrivingFlags)183);
                 }
 

@@ -368,15 +368,17 @@ public static class Extensions2
     /// <param name="seat">seat index to sit in (-1 is driver seat)</param>
     public static void EnterVehicle(this Ped ped, Vehicle vehicle, int seat)
     {
-        // The enter task runs in the background for up to 8 seconds; the check below runs straight
-        // away, not after that task.
+        // The enter task runs in the background for up to 8 seconds; the check below runs after it.
         if (ped && vehicle)
-            GameFiber.StartNew(() => ped.Tasks.EnterVehicle(vehicle, seat).WaitForCompletion(8000));
+            GameFiber.StartNew(() =>
+            {
+                ped.Tasks.EnterVehicle(vehicle, seat).WaitForCompletion(8000);
 
-        // Warps the ped in at once if it is not already seated, so the ped always ends up in the
-        // vehicle.
-        if (ped && vehicle && !ped.IsInVehicle(vehicle, false))
-            ped.WarpIntoVehicle(vehicle, seat);
+                // Warps the ped in if it is not seated by then, so the ped always ends up in the
+                // vehicle.
+                if (ped && vehicle && !ped.IsInVehicle(vehicle, false))
+                    ped.WarpIntoVehicle(vehicle, seat);
+            });
     }
 
     /// <summary>
@@ -459,9 +461,10 @@ public static class Extensions2
         var persona = Functions.GetPersonaForPed(ped);
 
         // Next's upper bound is exclusive, so the birth year is 15 or 16 years ago; with the same
-        // month and day, GetAge then reports 15 or 16.
-        persona.Birthday = new DateTime(RandomNumberGenerator1.Next(DateTime.Now.Year - 16, DateTime.Now.Year - 14),
-            persona.Birthday.Month, persona.Birthday.Day);
+        // month and day, GetAge then reports 14 to 16. AddYears turns February 29 into the 28th
+        // in a year that is not a leap year.
+        persona.Birthday = persona.Birthday.Date.AddYears(RandomNumberGenerator1.Next(DateTime.Now.Year - 16, DateTime.Now.Year - 14)
+            - persona.Birthday.Year);
         Functions.SetPersonaForPed(ped, persona);
 
         Game.LogTrivial($"Birthday: {persona.Birthday:MM-dd-yyyy}, Age: {ped.GetAge()}");
@@ -471,7 +474,13 @@ public static class Extensions2
     /// Get Ped's age
     /// </summary>
     /// <param name="ped"></param>
-    public static int GetAge(this Ped ped) => DateTime.Today.Year - Functions.GetPersonaForPed(ped).Birthday.Year;
+    public static int GetAge(this Ped ped)
+    {
+        var birthday = Functions.GetPersonaForPed(ped).Birthday.Date;
+        var age = DateTime.Today.Year - birthday.Year;
+        // One year less while this year's birthday is still to come.
+        return birthday.AddYears(age) > DateTime.Today ? age - 1 : age;
+    }
 
     /// <summary>
     /// Get Ped's age (but rounded to ten)
@@ -479,7 +488,7 @@ public static class Extensions2
     /// <param name="ped"></param>
     public static int GetRoundAge(this Ped ped)
     {
-        var age = DateTime.Today.Year - Functions.GetPersonaForPed(ped).Birthday.Year;
+        var age = ped.GetAge();
         var n = age % 10;
 
         // Rounds half up to the nearest ten: 34 gives 30 and 35 gives 40.
@@ -516,16 +525,16 @@ public static class Extensions2
                 i++;
             }
 
-            // If the headshot never became ready, no notification is shown and the handle is not
-            // unregistered here.
+            // If the headshot never became ready, no notification is shown; the handle is
+            // unregistered either way.
             if (NativeFunction.Natives.IsPedheadshotReady<bool>(number))
             {
                 string photo = NativeFunction.Natives.GetPedheadshotTxdString<string>(number);
                 // The headshot texture dictionary and texture share the same name, so the same
                 // string is passed for both.
                 Game.DisplayNotification(photo, photo, "Mugshot of Suspect", "", "");
-                NativeFunction.Natives.UNREGISTER_PEDHEADSHOT(number);
             }
+            NativeFunction.Natives.UNREGISTER_PEDHEADSHOT(number);
         });
     }
 }

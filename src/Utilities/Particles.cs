@@ -73,7 +73,7 @@ namespace CYNOVIA.Common.Utilities
                 if (boneIndex < 0)
                 {
                     Game.LogTrivial("Error: Error getting Bone Index!");
-                    return 1;
+                    return 0;
                 }
 
                 NativeFunction.Natives.USE_PARTICLE_FX_ASSET(dictName);
@@ -83,7 +83,7 @@ namespace CYNOVIA.Common.Utilities
             else
             {
                 Game.LogTrivial("Error in StartParticleLooped_OnEntityBone: Ped is invalid");
-                return 1;
+                return 0;
             }
         }
 

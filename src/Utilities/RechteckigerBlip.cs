@@ -29,10 +29,8 @@ namespace CYNOVIA.Common.Utilities
         {
             get
             {
-                // This is the one getter that tests for null rather than Exists(), so a deleted
-                // blip still reaches Blip.Color here; the fallback matches the default colour set
-                // in CreateBlip.
-                if (Blip == null) return Color.DodgerBlue;
+                // The fallback matches the default colour set in CreateBlip.
+                if (!Blip.Exists()) return Color.DodgerBlue;
                 else return Blip.Color;
             }
             set

@@ -207,11 +207,11 @@ namespace CYNOVIA.Common.Utilities
 
         #region VINEWOOD RESIDENCE MANSION
         /// <summary>
-        /// Unlike the other two mansions, this list has no shared piece. The shared entry sits in
-        /// the unload list below instead, so loading this mansion turns it off.
+        /// Pieces switched on for this mansion, its shared piece among them, as with the other two.
         /// </summary>
         public static List<string> Mansion2_IPLs_Load_VinewoodResidence = new List<string>()
         {
+            "apa_ch2_04_mansion_shared",
             "m25_2_ch2_04_mansion_interior_a",
             "m25_2_ch2_04_mansion_interior_b",
             "m25_2_ch2_04_mansion_interior_c",
@@ -232,15 +232,13 @@ namespace CYNOVIA.Common.Utilities
         };
 
         /// <summary>
-        /// Pieces switched off while this mansion is active, including the shared piece, which
-        /// UnloadMansion2 brings back.
+        /// Pieces switched off while this mansion is active, which UnloadMansion2 brings back.
         /// </summary>
         public static List<string> Mansion2_IPLs_UnLoad_VinewoodResidence = new List<string>()
         {
             "apa_ch2_04_mansion_original",
             "apa_ch2_04_props_original",
             "apa_ch2_04_mansion_grass",
-            "apa_ch2_04_mansion_shared",
         };
 
         /// <summary>
