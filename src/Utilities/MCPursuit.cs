@@ -21,13 +21,13 @@ namespace CYNOVIA.Common.Utilities
             // Speeds are drawn in miles per hour and converted, so the maximum (from 61) always
             // sits above the minimum (at most 60).
             pedAttributes.MaxDrivingSpeed =
-                MathHelper.ConvertMilesPerHourToMetersPerSecond((float)RandomNumberGenerator1.Next(61, 100));
+                MathHelper.ConvertMilesPerHourToMetersPerSecond(RandomNumberGenerator1.Next(61, 100));
             pedAttributes.MinDrivingSpeed =
-                MathHelper.ConvertMilesPerHourToMetersPerSecond((float)RandomNumberGenerator1.Next(30, 60));
+                MathHelper.ConvertMilesPerHourToMetersPerSecond(RandomNumberGenerator1.Next(30, 60));
             // Clamping 1 into the range 0.5 to 1 always gives 1, so handling stays normal.
-            pedAttributes.HandlingAbility = MathHelper.Clamp(1, (float)1 / 2, 1f);
+            pedAttributes.HandlingAbility = MathHelper.Clamp(1, 0.5f, 1f);
             //Multiplies how good a ped is at handling vehicles. 1 =normal 0.5=half as good 2=twice as good. Should be within 0.5-2.5.
-            pedAttributes.HandlingAbilityTurns = MathHelper.Clamp(1, (float)1 / 2, 1f);
+            pedAttributes.HandlingAbilityTurns = MathHelper.Clamp(1, 0.5f, 1f);
             pedAttributes.HandlingAbilityBurstTireMult = RandomNumberGenerator1.Next(-2, 1);
             // Drawn whole numbers are multiplied by 1000, so a draw of 5 becomes 5000.
             pedAttributes.ExhaustionDuration =

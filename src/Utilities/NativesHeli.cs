@@ -12,7 +12,7 @@ namespace CYNOVIA.Common.Utilities
         /// </summary>
         public static void DRAW_SPOT_LIGHT(Vector3 position, Vector3 direction, Color color, float distance, float brightness, float hardness, float radius, float falloff)
         {
-            NativeFunction.Natives.DRAW_SPOT_LIGHT((dynamic) position, (dynamic) direction, (int) color.R, (int) color.G, (int) color.B, distance, brightness, hardness, radius, falloff);
+            NativeFunction.Natives.DRAW_SPOT_LIGHT(position, direction, (int) color.R, (int) color.G, (int) color.B, distance, brightness, hardness, radius, falloff);
         }
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace CYNOVIA.Common.Utilities
         /// </summary>
         public static void TASK_HELI_CHASE(Ped pilot, Entity entityToFollow, float x = 0.0f, float y = 0.0f, float z = 80f)
         {
-            NativeFunction.Natives.TASK_HELI_CHASE((dynamic) pilot, (dynamic) entityToFollow, x, y, z);
+            NativeFunction.Natives.TASK_HELI_CHASE(pilot, entityToFollow, x, y, z);
         }
 
         public static void TASK_HELI_MISSION(
@@ -41,18 +41,17 @@ namespace CYNOVIA.Common.Utilities
         {
             // Enum values are passed as plain ints, so their numbers must match what the game
             // expects.
-            NativeFunction.Natives.TASK_HELI_MISSION((dynamic) pilot, (dynamic) aircraft, (dynamic) targetVehicle, (dynamic) targetPed, (dynamic) destination, (int) missionFlag, maxSpeed, radius, targetHeading, maxHeight, minHeight, slowDownDistance, (int) behaviorFlags);
+            NativeFunction.Natives.TASK_HELI_MISSION(pilot, aircraft, targetVehicle, targetPed, destination, (int) missionFlag, maxSpeed, radius, targetHeading, maxHeight, minHeight, slowDownDistance, (int) behaviorFlags);
         }
 
         public static void SET_VEHICLE_SEARCHLIGHT(Vehicle heli, bool toggle = true, bool canBeUsedByAI = true)
         {
-            NativeFunction.Natives.SET_VEHICLE_SEARCHLIGHT((dynamic) heli, toggle, canBeUsedByAI);
+            NativeFunction.Natives.SET_VEHICLE_SEARCHLIGHT(heli, toggle, canBeUsedByAI);
         }
 
         public static bool DOES_VEHICLE_HAVE_SEARCHLIGHT(Vehicle vehicle)
         {
-            // The result is requested as bool through the generic call and then cast again.
-            return (bool) NativeFunction.Natives.DOES_VEHICLE_HAVE_SEARCHLIGHT<bool>((dynamic) vehicle);
+            return NativeFunction.Natives.DOES_VEHICLE_HAVE_SEARCHLIGHT<bool>(vehicle);
         }
 
         public static void SET_MOUNTED_WEAPON_TARGET(
@@ -64,7 +63,7 @@ namespace CYNOVIA.Common.Utilities
             bool ignoreTargetVehDeadCheck = false)
         {
             // Coordinates are passed as three separate floats rather than as one vector.
-            NativeFunction.Natives.SET_MOUNTED_WEAPON_TARGET((dynamic) shootingPed, (dynamic) targetPed, (dynamic) targetVehicle, (dynamic) coords.X, (dynamic) coords.Y, (dynamic) coords.Z, (int) mode, ignoreTargetVehDeadCheck);
+            NativeFunction.Natives.SET_MOUNTED_WEAPON_TARGET(shootingPed, targetPed, targetVehicle, coords.X, coords.Y, coords.Z, (int) mode, ignoreTargetVehDeadCheck);
         }
 
         /// <summary>

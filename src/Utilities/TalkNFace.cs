@@ -1,5 +1,4 @@
 using Rage;
-using System.Threading;
 
 namespace CYNOVIA.Common.Utilities
 {
@@ -19,7 +18,7 @@ namespace CYNOVIA.Common.Utilities
             {
                 // The work runs on a separate fiber because of the 800 ms wait, which would
                 // otherwise stall the caller.
-                GF_TalkNFace = GameFiber.StartNew(new ThreadStart(delegate
+                GF_TalkNFace = GameFiber.StartNew(delegate
                 {
                     FacePlayer(ped);
                     GameFiber.Wait(800);
@@ -29,7 +28,7 @@ namespace CYNOVIA.Common.Utilities
                     if (ped) Gesture(ped);
 
                     Talk(ped);
-                }),
+                },
                   "TalkNFace");
             }
         }
