@@ -312,8 +312,7 @@ public static class Extensions2
     /// <param name="amount">Damage amount.</param>
     public static void DamageVehicle(Vehicle vehicle, float radius, float amount)
     {
-        var model = vehicle.Model;
-        model.GetDimensions(out Vector3 min, out Vector3 max);
+        vehicle.Model.GetDimensions(out Vector3 min, out Vector3 max);
 
         // Next's upper bound is exclusive, so each call deforms the vehicle 10 to 44 times.
         var numberOfDamages = RandomNumberGenerator1.Next(10, 45);
@@ -422,14 +421,12 @@ public static class Extensions2
         var gender = Functions.GetPersonaForPed(ped).Gender;
 
         // Any gender value other than Male or Female is reported as "binary".
-        var result = gender switch
+        return gender switch
         {
             Gender.Male => Gender.Male.ToString().ToLower(),
             Gender.Female => Gender.Female.ToString().ToLower(),
             _ => "binary"
         };
-
-        return result;
     }
 
     /// <summary>
@@ -447,9 +444,7 @@ public static class Extensions2
         var persona = Functions.GetPersonaForPed(ped);
         var date = persona.Birthday.Date;
         // US month/day/year order without zero padding, for example 3/7/1990.
-        var result = $"{date.Month}/{date.Day}/{date.Year}";
-
-        return result;
+        return $"{date.Month}/{date.Day}/{date.Year}";
     }
 
     /// <summary>
@@ -512,13 +507,13 @@ public static class Extensions2
         {
             // The headshot is built on its own fiber because the game needs several frames to make
             // it ready.
-            uint number = NativeFunction.Natives.RegisterPedheadshot<uint>(ped);
-            var timer = 8000;
+            uint headshot = NativeFunction.Natives.RegisterPedheadshot<uint>(ped);
+            var maxPasses = 8000;
             var i = 0;
 
             // The counter goes up once per loop pass, so this stops after about 8000 passes, not a
             // fixed 8 seconds.
-            while (!NativeFunction.Natives.IsPedheadshotReady<bool>(number) && timer >= i)
+            while (!NativeFunction.Natives.IsPedheadshotReady<bool>(headshot) && maxPasses >= i)
             {
                 GameFiber.Yield();
                 GameFiber.Wait(1);
@@ -527,14 +522,14 @@ public static class Extensions2
 
             // If the headshot never became ready, no notification is shown; the handle is
             // unregistered either way.
-            if (NativeFunction.Natives.IsPedheadshotReady<bool>(number))
+            if (NativeFunction.Natives.IsPedheadshotReady<bool>(headshot))
             {
-                string photo = NativeFunction.Natives.GetPedheadshotTxdString<string>(number);
+                string photo = NativeFunction.Natives.GetPedheadshotTxdString<string>(headshot);
                 // The headshot texture dictionary and texture share the same name, so the same
                 // string is passed for both.
                 Game.DisplayNotification(photo, photo, "Mugshot of Suspect", "", "");
             }
-            NativeFunction.Natives.UNREGISTER_PEDHEADSHOT(number);
+            NativeFunction.Natives.UNREGISTER_PEDHEADSHOT(headshot);
         });
     }
 }

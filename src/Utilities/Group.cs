@@ -95,18 +95,17 @@ public class Group
                 return System.Array.Empty<Ped>();
             }
 
-            var temp = new List<Ped>();
+            var members = new List<Ped>();
 
             // Members sit in slots 0 to size - 1.
             for (var i = 0; i < size; i++)
             {
-                var member = NativesMC.GET_PED_AS_GROUP_MEMBER(Handle, i);
-                temp.Add(member);
+                members.Add(NativesMC.GET_PED_AS_GROUP_MEMBER(Handle, i));
             }
 
             Common.Double.Helper.Log(
-                $"Group has {temp.Count} members, native count is {size}");
-            return temp.ToArray();
+                $"Group has {members.Count} members, native count is {size}");
+            return members.ToArray();
         }
     }
 }

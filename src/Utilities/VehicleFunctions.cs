@@ -49,8 +49,7 @@ namespace CYNOVIA.Common.Utilities
                         Helper.Log("Attempting to start engine smoke particle fx looped...");
                     if (vehicle)
                     {
-                        int id = 0;
-                        id = Function.Natives.START_PARTICLE_FX_LOOPED_ON_ENTITY_BONE<int>("scr_vehicle_damage_smoke", vehicle, 0f, 0f, 0f, 0f, 0f, 0f, boneIndex, 0.5f, false, false, false);
+                        int id = Function.Natives.START_PARTICLE_FX_LOOPED_ON_ENTITY_BONE<int>("scr_vehicle_damage_smoke", vehicle, 0f, 0f, 0f, 0f, 0f, 0f, boneIndex, 0.5f, false, false, false);
 
                         if (enableLogging == true)
                             Helper.Log($"EngineSmoke int = {id}");
