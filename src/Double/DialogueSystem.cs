@@ -168,7 +168,7 @@ namespace CYNOVIA.Common.Double
 
             singleDialogues.Remove(dialogue);
 
-            dialogueRegistrations.RemoveAll(item2 => item2.ID == dialogueId);
+            dialogueRegistrations.RemoveAll(item => item.ID == dialogueId);
         }
 
 

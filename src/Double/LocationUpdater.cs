@@ -68,8 +68,8 @@ namespace CYNOVIA.Common.Double
                 HasStarted = true;
                 IsRunning = true;
                 GF_LocationUpdater = Rage.GameFiber.StartNew(delegate {
-                    int a = 0;
-                    int upperA = 4;
+                    int updates = 0;
+                    int updatesPerPhase = 4;
 
 
                     // Each pass deletes the old blip and places a new area within BlipMaxVariance
@@ -77,7 +77,7 @@ namespace CYNOVIA.Common.Double
                     while (true)
                     {
                         GameFiber.Yield();
-                        if (a <= upperA)
+                        if (updates <= updatesPerPhase)
                             if (B_SearchArea)
                                 B_SearchArea.Delete();
 
@@ -90,7 +90,7 @@ namespace CYNOVIA.Common.Double
                         }
 
                         // No message is shown on the pass that hands over to the narrowing phase.
-                        if (EnableUpdateMessages && a < upperA)
+                        if (EnableUpdateMessages && updates < updatesPerPhase)
                             Notifications.Short("The ~y~location~s~ was updated!");
 
                         
@@ -102,10 +102,10 @@ namespace CYNOVIA.Common.Double
                         // Without the narrowing phase the count stays at 0, so the area keeps
                         // updating as in the first passes.
                         if (EnableEasyLocationUpdater)
-                            a++;
+                            updates++;
                         // After the fourth wait, for example four waits of 30 to 40 s, the
                         // narrowing phase starts.
-                        if (a == upperA)
+                        if (updates == updatesPerPhase)
                         {
                             if (B_SearchArea)
                                 B_SearchArea.Delete();
@@ -127,8 +127,8 @@ namespace CYNOVIA.Common.Double
             GF_EasyLocationUpdater = Rage.GameFiber.StartNew(delegate {
                 this.GF_LocationUpdater.SafeAbort();
 
-                int a = 0;
-                int upperA = 4;
+                int updates = 0;
+                int updatesPerPhase = 4;
 
 
                 //refine to spesssify
@@ -159,10 +159,10 @@ namespace CYNOVIA.Common.Double
                     Helper.Log($"New easy location blip in {wait / 1000}s");
                     GameFiber.Wait(wait);
 
-                    a++;
+                    updates++;
                     // After four more updates the blip is fixed on the entity itself. The fiber
                     // then sleeps forever, so no further updates happen.
-                    if (a == upperA)
+                    if (updates == updatesPerPhase)
                     {
                         if (B_SearchArea)
                             B_SearchArea.Delete();
