@@ -52,7 +52,7 @@ namespace CYNOVIA.Common.Utilities
         /// Sets only playback and blend settings; dictionary, anim, phase, rate and weight slots
         /// stay default and must be filled by the caller.
         /// </summary>
-        public static AnimationData Create(AnimationPlaybackType playbackType = AnimationPlaybackType.SingleAnim, AnimationFilter filter = AnimationFilter.All, float blendIn = 0.125f, float blendOut = 0.125f, int timeToPlay = -1, AnimationFlags animFlags = 0x0, IkControlFlags ikFlags = IkControlFlags.None)
+        public static AnimationData Create(AnimationPlaybackType playbackType = AnimationPlaybackType.SingleAnim, AnimationFilter filter = AnimationFilter.All, float blendIn = 0.125f, float blendOut = 0.125f, int timeToPlay = -1, AnimationFlags animFlags = AnimationFlags.None, IkControlFlags ikFlags = IkControlFlags.None)
         {
             return new AnimationData()
             {
@@ -74,7 +74,7 @@ namespace CYNOVIA.Common.Utilities
             NativeFunction.Natives.TASK_SCRIPTED_ANIMATION(ped, ref priorityLow, ref priorityMid, ref priorityHigh, blendInDelta, blendOutDelta);
         }
 
-        public static void TaskScriptedAnimationSimple(this Ped ped, AnimationDictionary animDict, string animName, float startPosition = 0f, float speed = 1.0f, AnimationFilter animationFilter = AnimationFilter.All, AnimationFlags animationFlags = 0, IkControlFlags ikControlFlags = 0)
+        public static void TaskScriptedAnimationSimple(this Ped ped, AnimationDictionary animDict, string animName, float startPosition = 0f, float speed = 1.0f, AnimationFilter animationFilter = AnimationFilter.All, AnimationFlags animationFlags = AnimationFlags.None, IkControlFlags ikControlFlags = IkControlFlags.None)
         {
             AnimationData priorityLow = new AnimationData()
             {
