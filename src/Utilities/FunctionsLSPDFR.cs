@@ -15,8 +15,7 @@ namespace CYNOVIA.Common.Utilities
             {
                 LHandle handle = Functions.GetCurrentCallout();
                 // The Object property is stored in LHandle
-                Callout currentCallout = typeof(LHandle).GetProperty("Object", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetGetMethod(true).Invoke(handle, null) as Callout;
-                return currentCallout;
+                return typeof(LHandle).GetProperty("Object", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetGetMethod(true).Invoke(handle, null) as Callout;
             }
             else
             {
